@@ -164,11 +164,11 @@ namespace BriteLix.View
                     Settings.Default.WindowPlacement = str;
                 };
 
-                // Width.Value is the number stored with the GridLength; for a star-sized column
-                // that has never been dragged it is the star weight, not pixels.
-                Settings.Default.SplitterPosition = colMovie.Width.Value;
-                Settings.Default.SubSplitterColPosition = colSubscription.Width.Value;
-                Settings.Default.SubSpritterRowPosition = rowSubscription.Height.Value;
+                // The rendered pixel size is saved, as the restore expects pixels; Width.Value of a
+                // star-sized column that has never been dragged would be the star weight.
+                Settings.Default.SplitterPosition = colMovie.ActualWidth;
+                Settings.Default.SubSplitterColPosition = colSubscription.ActualWidth;
+                Settings.Default.SubSpritterRowPosition = rowSubscription.ActualHeight;
                 // ActualWidth is saved rather than Width because auto-sized columns have a NaN
                 // Width.
                 Settings.Default.HeaderTitleWidth = headerTitle.ActualWidth;

@@ -16,6 +16,8 @@ namespace BriteLix.View
             InitializeComponent();
             viewModel = new ProgressWindowViewModel(title, handler, minimum, maximum);
             this.DataContext = viewModel;
+            // The work starts once the window is shown, and the window closes when it has ended.
+            ContentRendered += async (sender, e) => { await viewModel.RunAsync(); Close(); };
         }
 
         private const int GWL_STYLE = -16;

@@ -1,0 +1,7 @@
+namespace BriteLix.Model
+{
+    interface IMovie
+    {
+        long id { get; }
+    }
+}
