@@ -33,6 +33,9 @@ namespace BriteLix.Tests
                 db.GetTable<SubscriptionMovieFileTable>().InsertAllOnSubmit(new[] { 1, 2, 2 }.Select((movie, i) =>
                     new SubscriptionMovieFileTable { id = i + 1, movie_id = movie, bitrate = 1000, size = 10, time = 60 }));
                 db.SubmitChanges();
+                // The purchase date may be null, as the schema allows.
+                db.ExecuteCommand("UPDATE movies SET purchase_datetime = NULL WHERE id = {0}", 2);
+                db.ExecuteCommand("UPDATE subscription_movies SET purchase_datetime = NULL WHERE id = {0}", 2);
             }
         }
 

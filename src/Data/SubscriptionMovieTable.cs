@@ -15,7 +15,7 @@ namespace BriteLix.Data
         public long subscription_id { get; set; }
 
         [Column(Name = "purchase_datetime", DbType = "DATE", CanBeNull = true)]
-        public DateTime purchase_datetime { get; set; }
+        public DateTime? purchase_datetime { get; set; }
 
         [Column(Name = "item_name", DbType = "NVARCHAR", CanBeNull = false)]
         public string item_name { get; set; }
