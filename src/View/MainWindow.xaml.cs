@@ -55,7 +55,7 @@ namespace BriteLix.View
                             pl = (WinAPI.WINDOWPLACEMENT)serializer.Deserialize(reader);
                             WinAPI.SetWindowPlacement(new WindowInteropHelper(this).Handle, ref pl);
                         }
-                    };
+                    }
                 }
                 catch (Exception) { }
             }
@@ -143,7 +143,7 @@ namespace BriteLix.View
 			// leaves the stored layout unchanged.
 			if (!e.Cancel)
 			{
-                // WINDOWPLACEMENTC構造体を作成して現在のウィンドウの状態を取得する
+                // WINDOWPLACEMENT構造体を作成して現在のウィンドウの状態を取得する
                 var pl = new WinAPI.WINDOWPLACEMENT();
                 // This captures the normal (restored) bounds even while the window is maximized or
                 // minimized, so the next start restores them correctly.
@@ -158,11 +158,8 @@ namespace BriteLix.View
 
                     // The bytes are read while the writer is still open; whatever the writer has
                     // flushed by this point becomes the stored string.
-                    var buf = ms.ToArray();
-                    var str = Encoding.UTF8.GetString(buf);
-
-                    Settings.Default.WindowPlacement = str;
-                };
+                    Settings.Default.WindowPlacement = Encoding.UTF8.GetString(ms.ToArray());
+                }
 
                 // The rendered pixel size is saved, as the restore expects pixels; Width.Value of a
                 // star-sized column that has never been dragged would be the star weight.
